@@ -16,8 +16,7 @@ namespace torneTec.SystemDesk.DomainRules.EntityFoundation.Tests
         public enum Mode
         {
             undefined,
-            Undefined,
-            on
+            Undefined
         }
 
         private static ErrorMessage[] Run<TRule>(params IBaseDescriptor[] descriptors) where TRule : ValidationRuleNormalBase, new()
