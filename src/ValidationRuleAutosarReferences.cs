@@ -1,7 +1,6 @@
 namespace torneTec.SystemDesk.DomainRules.EntityFoundation
 {
     using System;
-    using System.Resources;
     using torneTec.SystemDesk.DomainRules.EntityFoundation.Messages;
     using torneTec.SystemDesk.DomainRules.EntityFoundation.Properties;
     using torneTec.SystemDesk.Entities.EntityFoundation.Core;
