@@ -50,13 +50,13 @@ namespace torneTec.SystemDesk.DomainRules.EntityFoundation
 
                         // Every reference in the list is checked, so one list can yield several
                         // messages, each with that reference's own message text.
-                        foreach (ObjectReferenceState AUTOSARReference in orListDescriptor.AUTOSARReferences)
+                        foreach (ObjectReferenceState autosarReference in orListDescriptor.AUTOSARReferences)
                         {
                             // In a list, any state other than NO_ERROR is reported, including
                             // NOT_SET.
-                            if (AUTOSARReference.AccessError != ORTargetAccessErrorKind.NO_ERROR)
+                            if (autosarReference.AccessError != ORTargetAccessErrorKind.NO_ERROR)
                             {
-                                result.AddMessage(new ValidationRuleAutosarReferencesAndMultiplicitiesMessage2(RuleName, entity, orListDescriptor.PropertyName, AUTOSARReference.MessageText));
+                                result.AddMessage(new ValidationRuleAutosarReferencesAndMultiplicitiesMessage2(RuleName, entity, orListDescriptor.PropertyName, autosarReference.MessageText));
                             }
                         }
                     }
