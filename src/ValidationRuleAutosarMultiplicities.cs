@@ -51,7 +51,7 @@ namespace torneTec.SystemDesk.DomainRules.EntityFoundation
                         int count = listDescriptor.Count;
                         // MaxOccurrence 255 means no upper bound, so only the minimum is enforced;
                         // with bounds 1..3, counts 0 and 4 are reported but 2 is not.
-                        if (count < listDescriptor.MinOccurrence || (count > listDescriptor.MaxOccurrence && listDescriptor.MaxOccurrence != 255))
+                        if (count < listDescriptor.MinOccurrence || (count > listDescriptor.MaxOccurrence && listDescriptor.MaxOccurrence != byte.MaxValue))
                         {
                             result.AddMessage(new ValidationRuleAutosarReferencesAndMultiplicitiesMessage1(RuleName, entity, listDescriptor.PropertyName, listDescriptor.MinOccurrence, listDescriptor.MaxOccurrence, count));
                         }
@@ -63,7 +63,7 @@ namespace torneTec.SystemDesk.DomainRules.EntityFoundation
                         int count = orListDescriptor.Count;
                         // Same bounds rule as for plain lists, applied to the number of
                         // references.
-                        if (count < orListDescriptor.MinOccurrence || (count > orListDescriptor.MaxOccurrence && orListDescriptor.MaxOccurrence != 255))
+                        if (count < orListDescriptor.MinOccurrence || (count > orListDescriptor.MaxOccurrence && orListDescriptor.MaxOccurrence != byte.MaxValue))
                         {
                             result.AddMessage(new ValidationRuleAutosarReferencesAndMultiplicitiesMessage1(RuleName, entity, orListDescriptor.PropertyName, orListDescriptor.MinOccurrence, orListDescriptor.MaxOccurrence, count));
                         }

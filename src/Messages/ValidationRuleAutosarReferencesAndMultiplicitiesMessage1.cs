@@ -15,7 +15,7 @@ namespace torneTec.SystemDesk.DomainRules.EntityFoundation.Messages
             AddParameter(minCount.ToString(CultureInfo.InvariantCulture));
             // A maximum of 255 means unbounded and is shown as "*", so bounds 1 and 255 print as
             // "1" and "*".
-            AddParameter(maxCount == 255 ? "*" : maxCount.ToString(CultureInfo.InvariantCulture));
+            AddParameter(maxCount == byte.MaxValue ? "*" : maxCount.ToString(CultureInfo.InvariantCulture));
             // Invariant culture keeps the numbers free of locale-specific formatting.
             AddParameter(currentCount.ToString(CultureInfo.InvariantCulture));
         }
